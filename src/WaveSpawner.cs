@@ -44,7 +44,7 @@ public class WaveSpawner : MonoBehaviour
     {
         // Story levels read their own wave list by levelId, and every other mode shares the
         // survival list.
-        if (LevelManager.gameMode == LevelManager.GameModes.StoryMode)
+        if (LevelManager.gameMode == LevelManager.GameModes.Story)
         {
             waves = Configurations.Instance.levelData[LevelManager.levelId].waves;
         }
@@ -118,7 +118,7 @@ public class WaveSpawner : MonoBehaviour
             {
                 // Marks the story level done here too, and WaveCompleted sets the same state on
                 // the same frame.
-                if (nextWave + 1 >= waves.Length && LevelManager.gameMode == LevelManager.GameModes.StoryMode)
+                if (nextWave + 1 >= waves.Length && LevelManager.gameMode == LevelManager.GameModes.Story)
                 {
                     state = SpawningState.Completed;
                 }
@@ -159,7 +159,7 @@ public class WaveSpawner : MonoBehaviour
 
         if (nextWave + 1 >= waves.Length)
         {
-            if (LevelManager.gameMode == LevelManager.GameModes.StoryMode)
+            if (LevelManager.gameMode == LevelManager.GameModes.Story)
             {
                 state = SpawningState.Completed;
             }
@@ -188,7 +188,7 @@ public class WaveSpawner : MonoBehaviour
         {
             case 2:
                 int randIntForE2 = Random.Range(0, 100);
-                if (LevelManager.levelId + 1 >= 3 || LevelManager.gameMode != LevelManager.GameModes.StoryMode)
+                if (LevelManager.levelId + 1 >= 3 || LevelManager.gameMode != LevelManager.GameModes.Story)
                 {
                     // Values 31 to 99 out of 0 to 99 give the special type 69% of the time;
                     // otherwise the basic enemy spawns.
@@ -221,7 +221,7 @@ public class WaveSpawner : MonoBehaviour
                     if (randIntForE5 > 30)
                     {
                         GameObject newEnemy5 = Instantiate(bigZombie, spawnPoints[Random.Range(0, spawnPoints.Length)].position, Quaternion.identity);
-                        newEnemy5.GetComponent<Enemy>().moveSpeed = bigZombieSpeed + Random.Range(0, 3);
+                        newEnemy5.GetComponent<BigZombie>().moveSpeed = bigZombieSpeed + Random.Range(0, 3);
                         break;
                     }
                     else
@@ -239,7 +239,7 @@ public class WaveSpawner : MonoBehaviour
                 }
             case 5:
                 int randIntForE6 = Random.Range(0, 100);
-                if (LevelManager.levelId + 1 >= 8 || LevelManager.gameMode != LevelManager.GameModes.StoryMode)
+                if (LevelManager.levelId + 1 >= 8 || LevelManager.gameMode != LevelManager.GameModes.Story)
                 {
                     if (randIntForE6 > 30)
                     {
@@ -262,12 +262,12 @@ public class WaveSpawner : MonoBehaviour
                 }
             case 6:
                 int randIntForE7 = Random.Range(0, 100);
-                if (LevelManager.levelId + 1 >= 3 || LevelManager.gameMode != LevelManager.GameModes.StoryMode)
+                if (LevelManager.levelId + 1 >= 3 || LevelManager.gameMode != LevelManager.GameModes.Story)
                 {
                     if (randIntForE7 > 30)
                     {
                         GameObject newEnemy9 = Instantiate(dog, spawnPoints[Random.Range(0, spawnPoints.Length)].position, Quaternion.identity);
-                        newEnemy9.GetComponent<Enemy>().moveSpeed = dogSpeed + Random.Range(0, 3);
+                        newEnemy9.GetComponent<Dog>().moveSpeed = dogSpeed + Random.Range(0, 3);
                         break;
                     }
                     else
@@ -285,7 +285,7 @@ public class WaveSpawner : MonoBehaviour
                 }
             case 1:
                 int randIntForE8 = Random.Range(0, 100);
-                if (LevelManager.levelId + 1 >= 8 || LevelManager.gameMode != LevelManager.GameModes.StoryMode)
+                if (LevelManager.levelId + 1 >= 8 || LevelManager.gameMode != LevelManager.GameModes.Story)
                 {
                     if (randIntForE8 > 30)
                     {
@@ -312,8 +312,8 @@ public class WaveSpawner : MonoBehaviour
                 newEnemy13.GetComponent<Enemy>().moveSpeed = enemySpeed + Random.Range(0, 3);
                 break;
             case 4:
-                // This gate checks only the level, never the game mode. The Boy takes its speed
-                // through its own Boy component.
+                // This gate checks only the level, never the game mode. Like the big zombie and
+                // the dog, the Boy takes its speed through its own component.
                 if (LevelManager.levelId + 1 >= 2)
                 {
                     GameObject newBoy = Instantiate(_boy, spawnPoints[Random.Range(0, spawnPoints.Length)].position, Quaternion.identity);
@@ -328,7 +328,7 @@ public class WaveSpawner : MonoBehaviour
                 }
             case 7:
                 int randIntForE3 = Random.Range(0, 100);
-                if (LevelManager.levelId + 1 >= 3 || LevelManager.gameMode != LevelManager.GameModes.StoryMode)
+                if (LevelManager.levelId + 1 >= 3 || LevelManager.gameMode != LevelManager.GameModes.Story)
                 {
                     if (randIntForE3 > 30)
                     {
