@@ -169,6 +169,9 @@ public class Enemy : MonoBehaviour
 
             this.transform.Translate(-Vector3.up * speed * Time.deltaTime);
         }
+
+        // Bait slows it to a third while foodAvailable is set, as it does the big zombie and the dog.
+        speed = foodAvailable ? moveSpeed / 3 : moveSpeed;
     }
 
     private void OnTriggerEnter2D(Collider2D collision)
