@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Xunit;
 
@@ -39,11 +40,18 @@ public abstract class GameTest
         Engine.Frame();
     }
 
-    /// <summary>Starts a story game from the menu and runs past the countdown, with no waves coming.</summary>
-    protected static void Game(bool waves = false)
+    /// <summary>Opens the in-app store and waits for the billing stand-in to initialize.</summary>
+    protected static StandInStore OpenStore()
     {
-        Menu();
-        Play("click Play");
+        Play("click Store", "wait 0.2");
+        return (StandInStore)IAPManager.m_StoreController;
+    }
+
+    /// <summary>Starts a game from the menu and runs past the countdown, with no waves coming.</summary>
+    protected static void Game(bool waves = false, string button = "Play")
+    {
+        if (button == "Play") Menu();
+        Play("click " + button);
         Engine.Frame();
         GameManager._instance.waveSpawner.enabled = waves;
         Engine.Run(3.1f);

@@ -258,11 +258,7 @@ public class GameTests : GameTest
     public void AchievementsUnlockOnceAndAreReported()
     {
         PlayerPrefs.SetInt("ELECTRIC_USED", 9);
-        Menu();
-        Play("click Play");
-        Engine.Frame();
-        GameManager._instance.waveSpawner.enabled = false;
-        Play("wait 3.1");
+        Game();
         PlayGamesPlatform.Instance.achievements.Clear();
         Play("click Bomb");
         Assert.True(PlayerPrefz.GetBool("ACHIEVEMENT_7", false));
@@ -359,12 +355,9 @@ public class GameTests : GameTest
     public void KidsModeIsATimeTrialWithNoLivesLost()
     {
         Menu();
-        Play("click Store", "wait 0.2");
-        ((UnityEngine.Purchasing.StandInStore)IAPManager.m_StoreController).CompletePurchase("kids_mode");
-        Play("click StoreBack", "click KidsMode");
-        Engine.Frame();
-        Manager.waveSpawner.enabled = false;
-        Play("wait 3.1");
+        OpenStore().CompletePurchase("kids_mode");
+        Play("click StoreBack");
+        Game(button: "KidsMode");
         Walker<Enemy>("Zombie", 0, -4.3f, 1f);
         Play("wait 1");
         Assert.Equal(3, Manager.lives);

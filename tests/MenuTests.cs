@@ -8,12 +8,6 @@ using Xunit;
 
 public class MenuTests : GameTest
 {
-    static StandInStore OpenStore()
-    {
-        Play("click Store", "wait 0.2");
-        return (StandInStore)IAPManager.m_StoreController;
-    }
-
     [Fact]
     public void SplashWaitsFiveSecondsThenTheMenuPlaysItsTheme()
     {
