@@ -453,7 +453,7 @@ public static class Scenes
         Btn("ConfirmDialog", pause, () => gm.ConfirmDialog());
         Btn("ConfirmLoadMenu", confirm, () => gm.ConfirmLoadMenu());
         Btn("ConfirmCancel", confirm, () => gm.ResumeGame(4));
-        PauseSetting ps = pause.AddComponent<PauseSetting>();
+        PauseSetting ps = canvas.AddComponent<PauseSetting>();
         ps.audioMixer = mixer;
         ps.musicButtonOn = Btn("MusicOff", pause, () => ps.MusicOff()).gameObject;
         ps.musicButtonOff = Btn("MusicOn", pause, () => ps.MusicOn()).gameObject;

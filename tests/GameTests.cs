@@ -330,6 +330,10 @@ public class GameTests : GameTest
         Assert.True(Shown("ConfirmPanel"));
         Play("click ConfirmLoadMenu");
         Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
+        Scenes.mixer.SetFloat("MainMusicVolume", 0f);
+        Game();
+        Scenes.mixer.GetFloat("MainMusicVolume", out music);
+        Assert.Equal(-80f, music);
     }
 
     [Fact]
