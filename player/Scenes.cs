@@ -465,7 +465,7 @@ public static class Scenes
         LevelClearedPanelUI lc = cleared.AddComponent<LevelClearedPanelUI>();
         lc.animator = gm.levelClearedAnimator = cleared.AddComponent<Animator>();
         gm.levelText = Txt("LevelText", cleared);
-        lc.scoreCounterText = Txt("ScoreCounter", cleared);
+        lc.scoreCounterText = Txt("ScoreCounter", cleared, "0");
         gm.stars = Enumerable.Range(1, 3).Select(s => Img("Star" + s, cleared)).ToArray();
         gm.highScorePanelScoreTXT = Txt("GameOverScore", over);
         gm.highScorePanelHighScoreTxt = Txt("GameOverBest", over);

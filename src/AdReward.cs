@@ -37,10 +37,16 @@ public class AdReward : MonoBehaviour
     public AdInfo iOSAd;
     public AdInfo androidAd;
 
+#if UNITY_IOS
+    private AdInfo adInfo { get { return iOSAd; } }
+#else
+    private AdInfo adInfo { get { return androidAd; } }
+#endif
+
     private void Awake()
     {
         InitUnityAds();
-        string appId = androidAd.appId;
+        string appId = adInfo.appId;
         MobileAds.Initialize(appId);
         this.RequestBanner();
         this.RequestInterstitial();
@@ -119,7 +125,11 @@ public class AdReward : MonoBehaviour
 
     private void RequestBanner()
     {
-        string adUnitId = androidAd.bannerId;
+        string adUnitId = adInfo.bannerId;
+        if (this.bannerView != null)
+        {
+            this.bannerView.Destroy();
+        }
         // Create a 320x50 banner at the bottom of the screen.
         this.bannerView = new BannerView(adUnitId, AdSize.Banner, AdPosition.Bottom);
         // Register for ad events.
@@ -146,8 +156,8 @@ public class AdReward : MonoBehaviour
 
     public void HandleOnBAdFailedToLoad(object sender, AdFailedToLoadEventArgs args)
     {
-        // Builds and loads a whole new BannerView; bannerView then refers to the new one.
-        RequestBanner();
+        // Builds and loads a whole new BannerView half a minute later, in place of the failed one.
+        Invoke("RequestBanner", 30f);
     }
 
     public void ShowHideBanner(bool show)
@@ -172,7 +182,11 @@ public class AdReward : MonoBehaviour
 
     private void RequestInterstitial()
     {
-        string adUnitId = androidAd.interstitialId;
+        string adUnitId = adInfo.interstitialId;
+        if (this.interstitial != null)
+        {
+            this.interstitial.Destroy();
+        }
 
         // Initialize an InterstitialAd.
         this.interstitial = new InterstitialAd(adUnitId);
@@ -186,11 +200,11 @@ public class AdReward : MonoBehaviour
     }
 
     /// <summary>
-    /// A failed load is retried at once by building a fresh interstitial.
+    /// A failed load is retried half a minute later by building a fresh interstitial.
     /// </summary>
     public void HandleOnAdFailedToLoad(object sender, AdFailedToLoadEventArgs args)
     {
-        this.RequestInterstitial();
+        Invoke("RequestInterstitial", 30f);
     }
 
     public void HandleOnAdClosed(object sender, EventArgs args)

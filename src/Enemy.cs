@@ -157,7 +157,7 @@ public class Enemy : MonoBehaviour
         yield return new WaitForSeconds(.3f);
         this.transform.position = new Vector2(selectedTPPoint, this.transform.position.y);
         animator.SetTrigger("NotTeleport");
-        zomBieCollider.enabled = true;
+        zomBieCollider.enabled = !smashed;
     }
 
     // Update is called once per frame
@@ -205,7 +205,7 @@ public class Enemy : MonoBehaviour
         yield return new WaitForSeconds(1.5f);
         animator.SetTrigger("NotGrounded");
         PlaySound("Digger");
-        zomBieCollider.enabled = true;
+        zomBieCollider.enabled = !smashed;
     }
 
     public void SpawnDropItem()
@@ -213,7 +213,7 @@ public class Enemy : MonoBehaviour
         bool r = Random.Range(0, 100) > 95;
         if (r)
         {
-            switch (Random.Range(0, 7))
+            switch (Random.Range(0, 6))
             {
                 case 0:
                     Instantiate(dropItemLife, this.transform.position, Quaternion.identity);

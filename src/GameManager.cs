@@ -231,7 +231,7 @@ public class GameManager : MonoBehaviour
             case LevelManager.GameModes.Survival:
                 if(lives<=0)
                 {
-                    gameState = GameState.Success;
+                    gameState = GameState.Failed;
                 }
                 break;
         }
@@ -265,6 +265,7 @@ public class GameManager : MonoBehaviour
         switch (LevelManager.gameMode)
         {
             case LevelManager.GameModes.Story:
+            case LevelManager.GameModes.Survival:
                 InsertAndSort(survivalHighScores, scores);
                 PlayerPrefz.SetIntArray("SURVIVAL_HIGHSCORES", survivalHighScores);
                 GooglePlayGamesServices._instance.PostScores(scores, "YOUR_SURVIVAL_LEADERBOARD_ID");

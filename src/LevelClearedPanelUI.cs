@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Counts the displayed score up toward GameManager's score each frame, then restores normal time
-/// scale once the count has passed it.
+/// scale once the count has reached it.
 /// </summary>
 public class LevelClearedPanelUI : MonoBehaviour
 {
@@ -21,7 +21,7 @@ public class LevelClearedPanelUI : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if(scoreCounter <= GameManager._instance.scores)
+        if(scoreCounter < GameManager._instance.scores)
         {
             // Step scales with Time.timeScale, so while time is paused (0) the counter stalls; at
             // 1 it adds 20 per frame.
@@ -34,8 +34,7 @@ public class LevelClearedPanelUI : MonoBehaviour
         }
         else
         {
-            // Only reached once scoreCounter exceeds the score, which the clamp above never
-            // produces on its own.
+            // Reached once the counter has been clamped to the score.
             Time.timeScale = 1;
         }
     }

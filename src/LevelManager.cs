@@ -37,6 +37,7 @@ public class LevelManager : MonoBehaviour
     {
         scores = 0;
         lives = 3;
+        levelId = 0;
     }
 
     // Update is called once per frame
@@ -83,7 +84,6 @@ public class LevelManager : MonoBehaviour
     public void GamePlayScene()
     {
         gameMode = GameModes.Story;
-        levelId = 0;
         // Saved unlock flag wins; the theme's configured unlocked value is the fallback when
         // nothing is saved. theme must be a valid index into themes.
         bool isUnlocked = PlayerPrefz.GetBool($"THEME_{Configurations.Instance.themes[theme].themeName}_UNLOCKED", Configurations.Instance.themes[theme].unlocked);

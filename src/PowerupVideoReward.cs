@@ -76,8 +76,8 @@ public class PowerupVideoReward : MonoBehaviour
     public void ShowAd()
     {
         Advertisement.Show("rewardedVideo",new ShowOptions{resultCallback=HandleAdResult});
-        // The game stays paused until a result arrives; Failed unpauses directly, Finished waits
-        // for CloseAdReward, and Skipped does neither.
+        // The game stays paused until a result arrives; Failed and Skipped unpause directly, and
+        // Finished waits for CloseAdReward.
         Time.timeScale = 0;
     }
 
@@ -100,6 +100,8 @@ public class PowerupVideoReward : MonoBehaviour
                 Debug.Log("You skipped");
                 // A skipped ad grants no life but still restarts the cooldown.
                 collectHG = true;
+                GameManager._instance.gameState =GameManager.GameState.Running;
+                Time.timeScale = 1;
                 break;
             
             case ShowResult.Failed:

@@ -229,7 +229,9 @@ public class SpecialAttackManager : MonoBehaviour
                 dog.GetComponent<Dog>().animator.SetTrigger("Confused");
             }
 
-            StartCoroutine(FoodAttackStop());
+            // A lure used within the three seconds restarts them.
+            StopCoroutine("FoodAttackStop");
+            StartCoroutine("FoodAttackStop");
             foodAttackAmount--;
             AchievementManager._instance.AchievementUnlocked(3);
             AchievementManager._instance.meatUsed++;

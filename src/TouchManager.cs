@@ -55,7 +55,7 @@ public class TouchManager : MonoBehaviour
 
     void Start()
     {
-        scoreText.text = LevelManager.scores.ToString();
+        scoreText.text = "Score: " + LevelManager.scores.ToString();
     }
 
     // Update is called once per frame
@@ -131,7 +131,7 @@ public class TouchManager : MonoBehaviour
 						// Score is scaled by the combo, e.g. 10 per kill with comboMultiplier 2
 						// adds 20.
 						GameManager._instance.scores += hit.collider.GetComponent<Enemy>().scoresGiveOnKill * GameManager._instance.comboMultiplier;
-                        scoreText.text = GameManager._instance.scores.ToString();
+                        scoreText.text = "Score: " + GameManager._instance.scores.ToString();
 					}
 
 				}

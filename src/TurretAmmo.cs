@@ -51,7 +51,6 @@ public class TurretAmmo : MonoBehaviour
             collision.GetComponent<Enemy>().smashed = true;
             // The score text is refreshed, but no points are added for turret kills here.
             Destroy(collision.gameObject, 1f);
-            // This text gets a "Score: " prefix while TouchManager writes the bare number.
             TouchManager._instance.scoreText.text = "Score: " + GameManager._instance.scores.ToString();
             
         }

@@ -51,6 +51,9 @@ public class TurretCollectible : MonoBehaviour
     /// </summary>
     public void OnMouseDown()
 	{
+        // The collider goes off first, so a second click during the 0.5 s before removal collects
+        // nothing.
+        gameObject.GetComponent<Collider2D>().enabled = false;
         anim.SetTrigger("Pick");
 
         switch (collectibleType)
@@ -70,8 +73,7 @@ public class TurretCollectible : MonoBehaviour
             default:
                 break;
         }
-        // The half-second delay lets the Pick animation play; a click in that window grants
-        // another charge.
+        // The half-second delay lets the Pick animation play.
         Destroy(this.gameObject, 0.5f);
     }
 

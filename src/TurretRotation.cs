@@ -74,8 +74,7 @@ public class TurretRotation : MonoBehaviour
         zombieTransforms = GameObject.FindGameObjectsWithTag("Enemy");
         dogTransforms = GameObject.FindGameObjectsWithTag("Dog");
         bigZombieTransforms = GameObject.FindGameObjectsWithTag("BigZombie");
-        // Big zombies are collected but left out of the candidates, so they are never targeted.
-        allEnemyTransforms = zombieTransforms.Concat(dogTransforms).ToArray();
+        allEnemyTransforms = zombieTransforms.Concat(dogTransforms).Concat(bigZombieTransforms).ToArray();
 
         // With no enemies the previous pick is kept; once destroyed it compares equal to null and
         // firing stops.

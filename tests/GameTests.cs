@@ -210,7 +210,7 @@ public class GameTests : GameTest
     {
         Game();
         Spawn("TurretItem", 1, 1);
-        Play("wait 0.1", "tap 1 1");
+        Play("wait 0.1", "tap 1 1", "wait 0.1", "tap 1 1");
         TurretManager tm = TurretManager._instance;
         Assert.Equal(1, tm.normalTurretAmt + tm.electricTurretAmt + tm.canonTurretAmt);
         tm.normalTurretAmt = 1;
@@ -223,6 +223,11 @@ public class GameTests : GameTest
         Assert.InRange(tm.normalTurret.cooldownImage.fillAmount, 0.2f, 0.3f);
         Play("wait 8");
         Assert.False(tm.normalTurret.turretActive);
+
+        tm.canonTurretAmt = 1;
+        BigZombie big = Walker<BigZombie>("BigZombie", 2f, 0f);
+        Play("click StartCanonTurret", "wait 2.5");
+        Assert.True(big.smashed);
     }
 
     [Fact]
@@ -236,7 +241,9 @@ public class GameTests : GameTest
         Assert.True(near.foodAvailable);
         Assert.Equal(1f / 3, near.speed, 3);
         Assert.Equal(1, PlayerPrefs.GetInt("MeatLure_AMOUNT"));
-        Play("wait 3");
+        Play("wait 2", "click MeatLure", "wait 2");
+        Assert.True(near.foodAvailable);
+        Play("wait 1.1");
         Assert.False(near.foodAvailable);
         Play("click Bomb");
         Assert.True(near.smashed && big.smashed);

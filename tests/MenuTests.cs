@@ -89,6 +89,8 @@ public class MenuTests : GameTest
         Assert.True(Shown("SurvivalLock"));
         Play("click Levels", "click Level3");
         Assert.Equal(2, LevelManager.levelId);
+        Play("click LevelsBack", "click Play", "wait 0.1");
+        Assert.Equal(2, GameManager._instance.id);
         PlayerPrefz.SetBool("LEVEL_5_UNLOCKED", true);
         Menu();
         Assert.False(Shown("SurvivalLock"));

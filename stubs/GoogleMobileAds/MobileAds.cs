@@ -42,6 +42,7 @@ namespace GoogleMobileAds.Api
         public void LoadAd(AdRequest request) { OnAdLoaded?.Invoke(this, EventArgs.Empty); }
         public void Show() { Console.WriteLine("Banner shows"); }
         public void Hide() { Console.WriteLine("Banner hides"); }
+        public void Destroy() { }
     }
 
     public class InterstitialAd
@@ -54,6 +55,7 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request) { loaded = true; }
         public bool IsLoaded() { return loaded; }
+        public void Destroy() { loaded = false; }
 
         public void Show()
         {

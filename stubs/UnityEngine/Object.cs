@@ -140,6 +140,10 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 
+        public Coroutine StartCoroutine(string methodName) { return Engine.StartCoroutine(this, methodName); }
+
+        public void StopCoroutine(string methodName) { Engine.StopCoroutine(this, methodName); }
+
         public void Invoke(string methodName, float time) { Engine.Invoke(this, methodName, time, -1f); }
 
         public void InvokeRepeating(string methodName, float time, float repeatRate)
