@@ -187,12 +187,12 @@ public class WaveSpawner : MonoBehaviour
         switch (randInt)
         {
             case 2:
-                int randIntForE2 = Random.Range(0, 100);
+                int enemy2Chance = Random.Range(0, 100);
                 if (LevelManager.levelId + 1 >= 3 || LevelManager.gameMode != LevelManager.GameModes.Story)
                 {
                     // Values 31 to 99 out of 0 to 99 give the special type 69% of the time;
                     // otherwise the basic enemy spawns.
-                    if (randIntForE2 > 30)
+                    if (enemy2Chance > 30)
                     {
                         GameObject newEnemy2 = Instantiate(_enemy2, spawnPoints[Random.Range(0, spawnPoints.Length)].position, Quaternion.identity);
                         // Random.Range(0, 3) adds 0, 1 or 2 to the wave's base speed.
@@ -201,115 +201,115 @@ public class WaveSpawner : MonoBehaviour
                     }
                     else
                     {
-                        GameObject newEnemy3 = Instantiate(_enemy, spawnPoints[Random.Range(0, spawnPoints.Length)].position, Quaternion.identity);
-                        newEnemy3.GetComponent<Enemy>().moveSpeed = enemySpeed + Random.Range(0, 3);
+                        GameObject newEnemy = Instantiate(_enemy, spawnPoints[Random.Range(0, spawnPoints.Length)].position, Quaternion.identity);
+                        newEnemy.GetComponent<Enemy>().moveSpeed = enemySpeed + Random.Range(0, 3);
                         break;
                     }
                 }
                 else
                 {
-                    GameObject newEnemy3 = Instantiate(_enemy, spawnPoints[Random.Range(0, spawnPoints.Length)].position, Quaternion.identity);
-                    newEnemy3.GetComponent<Enemy>().moveSpeed = enemySpeed + Random.Range(0, 3);
+                    GameObject newEnemy = Instantiate(_enemy, spawnPoints[Random.Range(0, spawnPoints.Length)].position, Quaternion.identity);
+                    newEnemy.GetComponent<Enemy>().moveSpeed = enemySpeed + Random.Range(0, 3);
                     break;
                 }
             case 0:
-                int randIntForE5 = Random.Range(0, 100);
+                int bigZombieChance = Random.Range(0, 100);
                 // This gate names Survival directly, while the other gates accept any mode that is
                 // not Story.
                 if (LevelManager.levelId + 1 >= 5 || LevelManager.gameMode == LevelManager.GameModes.Survival)
                 {
-                    if (randIntForE5 > 30)
+                    if (bigZombieChance > 30)
                     {
-                        GameObject newEnemy5 = Instantiate(bigZombie, spawnPoints[Random.Range(0, spawnPoints.Length)].position, Quaternion.identity);
-                        newEnemy5.GetComponent<BigZombie>().moveSpeed = bigZombieSpeed + Random.Range(0, 3);
+                        GameObject newBigZombie = Instantiate(bigZombie, spawnPoints[Random.Range(0, spawnPoints.Length)].position, Quaternion.identity);
+                        newBigZombie.GetComponent<BigZombie>().moveSpeed = bigZombieSpeed + Random.Range(0, 3);
                         break;
                     }
                     else
                     {
-                        GameObject newEnemy6 = Instantiate(_enemy, spawnPoints[Random.Range(0, spawnPoints.Length)].position, Quaternion.identity);
-                        newEnemy6.GetComponent<Enemy>().moveSpeed = enemySpeed + Random.Range(0, 3);
+                        GameObject newEnemy = Instantiate(_enemy, spawnPoints[Random.Range(0, spawnPoints.Length)].position, Quaternion.identity);
+                        newEnemy.GetComponent<Enemy>().moveSpeed = enemySpeed + Random.Range(0, 3);
                         break;
                     }
                 }
                 else
                 {
-                    GameObject newEnemy6 = Instantiate(_enemy, spawnPoints[Random.Range(0, spawnPoints.Length)].position, Quaternion.identity);
-                    newEnemy6.GetComponent<Enemy>().moveSpeed = enemySpeed + Random.Range(0, 3);
+                    GameObject newEnemy = Instantiate(_enemy, spawnPoints[Random.Range(0, spawnPoints.Length)].position, Quaternion.identity);
+                    newEnemy.GetComponent<Enemy>().moveSpeed = enemySpeed + Random.Range(0, 3);
                     break;
                 }
             case 5:
-                int randIntForE6 = Random.Range(0, 100);
+                int girlZombieChance = Random.Range(0, 100);
                 if (LevelManager.levelId + 1 >= 8 || LevelManager.gameMode != LevelManager.GameModes.Story)
                 {
-                    if (randIntForE6 > 30)
+                    if (girlZombieChance > 30)
                     {
-                        GameObject newEnemy7 = Instantiate(girlZombie, spawnPoints[Random.Range(0, spawnPoints.Length)].position, Quaternion.identity);
-                        newEnemy7.GetComponent<Enemy>().moveSpeed = girlZombieSpeed + Random.Range(0, 3);
+                        GameObject newGirlZombie = Instantiate(girlZombie, spawnPoints[Random.Range(0, spawnPoints.Length)].position, Quaternion.identity);
+                        newGirlZombie.GetComponent<Enemy>().moveSpeed = girlZombieSpeed + Random.Range(0, 3);
                         break;
                     }
                     else
                     {
-                        GameObject newEnemy8 = Instantiate(_enemy, spawnPoints[Random.Range(0, spawnPoints.Length)].position, Quaternion.identity);
-                        newEnemy8.GetComponent<Enemy>().moveSpeed = enemySpeed + Random.Range(0, 3);
+                        GameObject newEnemy = Instantiate(_enemy, spawnPoints[Random.Range(0, spawnPoints.Length)].position, Quaternion.identity);
+                        newEnemy.GetComponent<Enemy>().moveSpeed = enemySpeed + Random.Range(0, 3);
                         break;
                     }
                 }
                 else
                 {
-                    GameObject newEnemy8 = Instantiate(_enemy, spawnPoints[Random.Range(0, spawnPoints.Length)].position, Quaternion.identity);
-                    newEnemy8.GetComponent<Enemy>().moveSpeed = enemySpeed + Random.Range(0, 3);
+                    GameObject newEnemy = Instantiate(_enemy, spawnPoints[Random.Range(0, spawnPoints.Length)].position, Quaternion.identity);
+                    newEnemy.GetComponent<Enemy>().moveSpeed = enemySpeed + Random.Range(0, 3);
                     break;
                 }
             case 6:
-                int randIntForE7 = Random.Range(0, 100);
+                int dogChance = Random.Range(0, 100);
                 if (LevelManager.levelId + 1 >= 3 || LevelManager.gameMode != LevelManager.GameModes.Story)
                 {
-                    if (randIntForE7 > 30)
+                    if (dogChance > 30)
                     {
-                        GameObject newEnemy9 = Instantiate(dog, spawnPoints[Random.Range(0, spawnPoints.Length)].position, Quaternion.identity);
-                        newEnemy9.GetComponent<Dog>().moveSpeed = dogSpeed + Random.Range(0, 3);
+                        GameObject newDog = Instantiate(dog, spawnPoints[Random.Range(0, spawnPoints.Length)].position, Quaternion.identity);
+                        newDog.GetComponent<Dog>().moveSpeed = dogSpeed + Random.Range(0, 3);
                         break;
                     }
                     else
                     {
-                        GameObject newEnemy10 = Instantiate(_enemy, spawnPoints[Random.Range(0, spawnPoints.Length)].position, Quaternion.identity);
-                        newEnemy10.GetComponent<Enemy>().moveSpeed = enemySpeed + Random.Range(0, 3);
+                        GameObject newEnemy = Instantiate(_enemy, spawnPoints[Random.Range(0, spawnPoints.Length)].position, Quaternion.identity);
+                        newEnemy.GetComponent<Enemy>().moveSpeed = enemySpeed + Random.Range(0, 3);
                         break;
                     }
                 }
                 else
                 {
-                    GameObject newEnemy10 = Instantiate(_enemy, spawnPoints[Random.Range(0, spawnPoints.Length)].position, Quaternion.identity);
-                    newEnemy10.GetComponent<Enemy>().moveSpeed = enemySpeed + Random.Range(0, 3);
+                    GameObject newEnemy = Instantiate(_enemy, spawnPoints[Random.Range(0, spawnPoints.Length)].position, Quaternion.identity);
+                    newEnemy.GetComponent<Enemy>().moveSpeed = enemySpeed + Random.Range(0, 3);
                     break;
                 }
             case 1:
-                int randIntForE8 = Random.Range(0, 100);
+                int tpZombieChance = Random.Range(0, 100);
                 if (LevelManager.levelId + 1 >= 8 || LevelManager.gameMode != LevelManager.GameModes.Story)
                 {
-                    if (randIntForE8 > 30)
+                    if (tpZombieChance > 30)
                     {
-                        GameObject newEnemy11 = Instantiate(tpZombie, spawnPoints[Random.Range(0, spawnPoints.Length)].position, Quaternion.identity);
-                        newEnemy11.GetComponent<Enemy>().moveSpeed = tpZombieSpeed + Random.Range(0, 3);
+                        GameObject newTpZombie = Instantiate(tpZombie, spawnPoints[Random.Range(0, spawnPoints.Length)].position, Quaternion.identity);
+                        newTpZombie.GetComponent<Enemy>().moveSpeed = tpZombieSpeed + Random.Range(0, 3);
                         break;
                     }
                     else
                     {
-                        GameObject newEnemy12 = Instantiate(_enemy, spawnPoints[Random.Range(0, spawnPoints.Length)].position, Quaternion.identity);
-                        newEnemy12.GetComponent<Enemy>().moveSpeed = enemySpeed + Random.Range(0, 3);
+                        GameObject newEnemy = Instantiate(_enemy, spawnPoints[Random.Range(0, spawnPoints.Length)].position, Quaternion.identity);
+                        newEnemy.GetComponent<Enemy>().moveSpeed = enemySpeed + Random.Range(0, 3);
                         break;
                     }
                 }
                 else
                 {
-                    GameObject newEnemy12 = Instantiate(_enemy, spawnPoints[Random.Range(0, spawnPoints.Length)].position, Quaternion.identity);
-                    newEnemy12.GetComponent<Enemy>().moveSpeed = enemySpeed + Random.Range(0, 3);
+                    GameObject newEnemy = Instantiate(_enemy, spawnPoints[Random.Range(0, spawnPoints.Length)].position, Quaternion.identity);
+                    newEnemy.GetComponent<Enemy>().moveSpeed = enemySpeed + Random.Range(0, 3);
                     break;
                 }
             // Case 3 always spawns the basic enemy at every level.
             case 3:
-                GameObject newEnemy13 = Instantiate(_enemy, spawnPoints[Random.Range(0, spawnPoints.Length)].position, Quaternion.identity);
-                newEnemy13.GetComponent<Enemy>().moveSpeed = enemySpeed + Random.Range(0, 3);
+                GameObject newBasicEnemy = Instantiate(_enemy, spawnPoints[Random.Range(0, spawnPoints.Length)].position, Quaternion.identity);
+                newBasicEnemy.GetComponent<Enemy>().moveSpeed = enemySpeed + Random.Range(0, 3);
                 break;
             case 4:
                 // This gate checks only the level, never the game mode. Like the big zombie and
@@ -322,18 +322,18 @@ public class WaveSpawner : MonoBehaviour
                 }
                 else
                 {
-                    GameObject newEnemy14 = Instantiate(_enemy, spawnPoints[Random.Range(0, spawnPoints.Length)].position, Quaternion.identity);
-                    newEnemy14.GetComponent<Enemy>().moveSpeed = enemySpeed + Random.Range(0, 3);
+                    GameObject newEnemy = Instantiate(_enemy, spawnPoints[Random.Range(0, spawnPoints.Length)].position, Quaternion.identity);
+                    newEnemy.GetComponent<Enemy>().moveSpeed = enemySpeed + Random.Range(0, 3);
                     break;
                 }
             case 7:
-                int randIntForE3 = Random.Range(0, 100);
+                int cockroachChance = Random.Range(0, 100);
                 if (LevelManager.levelId + 1 >= 3 || LevelManager.gameMode != LevelManager.GameModes.Story)
                 {
-                    if (randIntForE3 > 30)
+                    if (cockroachChance > 30)
                     {
-                        GameObject newEnemy3 = Instantiate(cockroach, spawnPoints[Random.Range(0, spawnPoints.Length)].position, Quaternion.identity);
-                        newEnemy3.GetComponent<Enemy>().moveSpeed = cockroachSpeed + Random.Range(0, 3);
+                        GameObject newCockroach = Instantiate(cockroach, spawnPoints[Random.Range(0, spawnPoints.Length)].position, Quaternion.identity);
+                        newCockroach.GetComponent<Enemy>().moveSpeed = cockroachSpeed + Random.Range(0, 3);
                         break;
                     }
                     else
