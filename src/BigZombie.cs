@@ -195,11 +195,11 @@ public class BigZombie : MonoBehaviour
                 // Above 50 is 51 to 99: 49 in 100 for the first item; the brain gets the other 51.
                 if (storeTimeOrScore > 50)
                 {
-                    GameObject dropItem = (GameObject)Instantiate(dropItemTime, transform.position, Quaternion.identity);
+                    Instantiate(dropItemTime, transform.position, Quaternion.identity);
                 }
                 else
                 {
-                    GameObject dropItem = (GameObject)Instantiate(dropItemBrain, transform.position, Quaternion.identity);
+                    Instantiate(dropItemBrain, transform.position, Quaternion.identity);
                 }
             }
             else if (LevelManager.gameMode == LevelManager.GameModes.Survival)
@@ -207,11 +207,11 @@ public class BigZombie : MonoBehaviour
                 int storeLifeOrScore = Random.Range(0, 100);
                 if (storeLifeOrScore > 50)
                 {
-                    GameObject dropItem = (GameObject)Instantiate(dropItemLife, transform.position, Quaternion.identity);
+                    Instantiate(dropItemLife, transform.position, Quaternion.identity);
                 }
                 else
                 {
-                    GameObject dropItem = (GameObject)Instantiate(dropItemBrain, transform.position, Quaternion.identity);
+                    Instantiate(dropItemBrain, transform.position, Quaternion.identity);
                 }
             }
             else
@@ -219,11 +219,11 @@ public class BigZombie : MonoBehaviour
                 int storeTurnOrScore = Random.Range(0, 100);
                 if (storeTurnOrScore > 50)
                 {
-                    GameObject dropItem = (GameObject)Instantiate(dropItemTurret, transform.position, Quaternion.identity);
+                    Instantiate(dropItemTurret, transform.position, Quaternion.identity);
                 }
                 else
                 {
-                    GameObject dropItem = (GameObject)Instantiate(dropItemBrain, transform.position, Quaternion.identity);
+                    Instantiate(dropItemBrain, transform.position, Quaternion.identity);
                 }
             }
         }

@@ -164,11 +164,11 @@ public class Dog : MonoBehaviour
                 int storeTimeOrScore = Random.Range(0, 100);
                 if (storeTimeOrScore > 50)
                 {
-                    GameObject dropItem = (GameObject)Instantiate(dropItemTime, transform.position, Quaternion.identity);
+                    Instantiate(dropItemTime, transform.position, Quaternion.identity);
                 }
                 else
                 {
-                    GameObject dropItem = (GameObject)Instantiate(dropItemBrain, transform.position, Quaternion.identity);
+                    Instantiate(dropItemBrain, transform.position, Quaternion.identity);
                 }
             }
             else if (LevelManager.gameMode == LevelManager.GameModes.Survival)
@@ -176,11 +176,11 @@ public class Dog : MonoBehaviour
                 int storeLifeOrScore = Random.Range(0, 100);
                 if (storeLifeOrScore > 50)
                 {
-                    GameObject dropItem = (GameObject)Instantiate(dropItemLife, transform.position, Quaternion.identity);
+                    Instantiate(dropItemLife, transform.position, Quaternion.identity);
                 }
                 else
                 {
-                    GameObject dropItem = (GameObject)Instantiate(dropItemBrain, transform.position, Quaternion.identity);
+                    Instantiate(dropItemBrain, transform.position, Quaternion.identity);
                 }
             }
             else
@@ -188,11 +188,11 @@ public class Dog : MonoBehaviour
                 int storeTurnOrScore = Random.Range(0, 100);
                 if (storeTurnOrScore > 50)
                 {
-                    GameObject dropItem = (GameObject)Instantiate(dropItemTurret, transform.position, Quaternion.identity);
+                    Instantiate(dropItemTurret, transform.position, Quaternion.identity);
                 }
                 else
                 {
-                    GameObject dropItem = (GameObject)Instantiate(dropItemBrain, transform.position, Quaternion.identity);
+                    Instantiate(dropItemBrain, transform.position, Quaternion.identity);
                 }
             }
         }

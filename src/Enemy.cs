@@ -114,16 +114,14 @@ public class Enemy : MonoBehaviour
         speed = moveSpeed;
         if(enemyAnt == EnemyType.Digger)
         {
-            int ran = Random.Range(0, 6);
-           if(ran >0) InvokeRepeating("ZombieDig", Random.Range(1, 5), Random.Range(3, 5));
+            if(Random.Range(0, 6) > 0) InvokeRepeating("ZombieDig", Random.Range(1, 5), Random.Range(3, 5));
         }
         if (enemyAnt == EnemyType.Teleporter)
         {
             InvokeRepeating("TeleportZombie", Random.Range(5, 8), Random.Range(3, 5));
         }
 
-       bool r = Random.Range(0, 100) > 60;
-        if (r)
+        if (Random.Range(0, 100) > 60)
         {
             StartCoroutine(RotateInsects());
         }
@@ -210,8 +208,7 @@ public class Enemy : MonoBehaviour
 
     public void SpawnDropItem()
     { 
-        bool r = Random.Range(0, 100) > 95;
-        if (r)
+        if (Random.Range(0, 100) > 95)
         {
             switch (Random.Range(0, 6))
             {

@@ -92,10 +92,9 @@ public class GooglePlayGamesServices : MonoBehaviour
         Social.ShowLeaderboardUI();
     }
 
-    private static System.Action<bool> pi;
     public void PostScores(int scores,string leaderboardID)
     {
-        Social.ReportScore((long)scores, leaderboardID, (bool success) => {
+        Social.ReportScore(scores, leaderboardID, (bool success) => {
             
            
             

@@ -39,7 +39,7 @@ public class Turret : MonoBehaviour
     {
         shootTimer = 0;
         // Cooldown fill is the elapsed fraction, e.g. 2.5 s of a 10 s shootTime gives 0.25.
-        cooldownImage.fillAmount = (shootTimer / shootTime) * 1;
+        cooldownImage.fillAmount = shootTimer / shootTime;
     }
 
     // Update is called once per frame
@@ -50,7 +50,7 @@ public class Turret : MonoBehaviour
         if (turretActive && shootTimer <= shootTime)
 		{
             shootTimer += Time.deltaTime;
-            cooldownImage.fillAmount = (shootTimer / shootTime) * 1;
+            cooldownImage.fillAmount = shootTimer / shootTime;
 		}
         else if (shootTimer >= shootTime)
 		{
