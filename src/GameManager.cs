@@ -109,8 +109,7 @@ public class GameManager : MonoBehaviour
         scores = LevelManager.scores;
         gameStartCountdown = gameStartCountdownTime;
 
-        string key = string.Format("SURVIVAL_HIGHSCORES");
-        if (!PlayerPrefs.HasKey(key))
+        if (!PlayerPrefs.HasKey("SURVIVAL_HIGHSCORES"))
         {
             PlayerPrefz.SetIntArray("SURVIVAL_HIGHSCORES", survivalHighScores);
         }
@@ -119,8 +118,7 @@ public class GameManager : MonoBehaviour
             survivalHighScores = PlayerPrefz.GetIntArray("SURVIVAL_HIGHSCORES");
         }
 
-        string key2 = string.Format("TIMERUSH_HIGHSCORES");
-        if (!PlayerPrefs.HasKey(key2))
+        if (!PlayerPrefs.HasKey("TIMERUSH_HIGHSCORES"))
         {
             PlayerPrefz.SetIntArray("TIMERUSH_HIGHSCORES", timeHighScores);
         }
@@ -254,13 +252,13 @@ public class GameManager : MonoBehaviour
         audioManager.PlaySound("GameOver");
         gameFailedStateCalledOnce = true;
         Time.timeScale = 0;
-        HighScoreSuccess();
+        SaveHighScores();
         screens[3].SetActive(true);
       
        
     }
 
-    private void HighScoreSuccess()
+    private void SaveHighScores()
     {
         switch (LevelManager.gameMode)
         {
@@ -283,7 +281,7 @@ public class GameManager : MonoBehaviour
     public int lastHighestScores;
     public void InsertAndSort(int[] scoreArray, int newHighScore)
     {
-        int oldRandom = 0 ;
+        int bonusBrains = 0 ;
       
         lastHighestScores = scoreArray[0];
         int[] temp = new int[10];
@@ -307,12 +305,10 @@ public class GameManager : MonoBehaviour
         }
         if (scores > lastHighestScores)
         {
-            oldRandom = Random.Range(1, 4);
+            bonusBrains = Random.Range(1, 4);
 
             int brains = PlayerPrefs.GetInt("PLAYER_BRAINS", Configurations.Instance.brainsGivenAtStart);
-            int updatedBrains;
-            updatedBrains =brains+ oldRandom;
-            PlayerPrefs.SetInt("PLAYER_BRAINS", updatedBrains);
+            PlayerPrefs.SetInt("PLAYER_BRAINS", brains + bonusBrains);
 
         }
         highScorePanelScoreTXT.text = scores.ToString();
@@ -388,7 +384,7 @@ public class GameManager : MonoBehaviour
     {
         if (LevelManager.gameMode == LevelManager.GameModes.KidsMode)
         {
-            HighScoreSuccess();
+            SaveHighScores();
             screens[4].SetActive(false);
             screens[3].SetActive(true);
         }

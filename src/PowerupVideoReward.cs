@@ -83,7 +83,7 @@ public class PowerupVideoReward : MonoBehaviour
 
     private void HandleAdResult(ShowResult resultAd)
     {
-        bool collectHG = false;
+        bool restartCooldown = false;
         switch (resultAd)
         {
             case ShowResult.Finished:
@@ -91,7 +91,7 @@ public class PowerupVideoReward : MonoBehaviour
                 GameManager._instance.lives++;
                 GameManager._instance.livesText.text = GameManager._instance.lives.ToString();
                 rewardPanel.SetActive(true);
-                collectHG = true;
+                restartCooldown = true;
                 AudioManager._instance.PlaySound("CasinoWin");
                 break;
 
@@ -99,20 +99,20 @@ public class PowerupVideoReward : MonoBehaviour
             case ShowResult.Skipped:
                 Debug.Log("You skipped");
                 // A skipped ad grants no life but still restarts the cooldown.
-                collectHG = true;
+                restartCooldown = true;
                 GameManager._instance.gameState =GameManager.GameState.Running;
                 Time.timeScale = 1;
                 break;
             
             case ShowResult.Failed:
                 Debug.Log("no ad to show");
-                collectHG = false;
+                restartCooldown = false;
                 GameManager._instance.gameState =GameManager.GameState.Running;
                 Time.timeScale = 1;
                 break;
         }
 
-        if (collectHG)
+        if (restartCooldown)
         {
             cooldownTimer.SaveDate();
             remainingTime = maxNewAdGetTime;
