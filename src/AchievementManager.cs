@@ -29,7 +29,7 @@ public class AchievementManager : MonoBehaviour
 
     void Start()
     {
-        bigZombiesKilled = PlayerPrefs.GetInt(Configurations.BIG_ZOMBIES_KillED);
+        bigZombiesKilled = PlayerPrefs.GetInt(Configurations.BIG_ZOMBIES_KILLED);
         electricUsed = PlayerPrefs.GetInt(Configurations.ELECTRIC_USED);
         bombUsed = PlayerPrefs.GetInt(Configurations.BOMBS_USED);
         meatUsed = PlayerPrefs.GetInt(Configurations.MEAT_USED);
@@ -37,7 +37,7 @@ public class AchievementManager : MonoBehaviour
 
     public void AchievementUnlocked(int i)
     {
-        string key = string.Format(Configurations.Achievement_Unlocked, i);
+        string key = string.Format(Configurations.ACHIEVEMENT_UNLOCKED, i);
         if (PlayerPrefz.GetBool(key, false))
         {
             return;

@@ -23,7 +23,7 @@ public class AudioManager : MonoBehaviour
 
     public AudioSource musicSource;
 
-    public static AudioManager _Instance
+    public static AudioManager Instance
     {
         get
         {
@@ -45,7 +45,7 @@ public class AudioManager : MonoBehaviour
             DontDestroyOnLoad(this.gameObject);
             // PlaySound takes the first idle source, so at most 20 effects overlap; further
             // requests are dropped.
-            for (int i = 0; i < 20; i++)
+            for (int i = 0; i < audioSources.Length; i++)
             {
                 audioSources[i] = gameObject.AddComponent<AudioSource>();
                 audioSources[i].playOnAwake = false;

@@ -107,7 +107,7 @@ public class BigZombie : MonoBehaviour
         SpawnDropItem();
         TouchManager._instance.scoreText.text = "Score: " + GameManager._instance.scores.ToString();
         AchievementManager._instance.bigZombiesKilled++;
-        // Written at once under the key named by BIG_ZOMBIES_KillED, so the count survives
+        // Written at once under the key named by BIG_ZOMBIES_KILLED, so the count survives
         // quitting.
         PlayerPrefs.SetInt("BIG_ZOMBIES_KILLED", AchievementManager._instance.bigZombiesKilled);
         AchievementManager._instance.ZombiesKilled();

@@ -17,14 +17,14 @@ public class Configurations : ScriptableObject
     public const string VIBRATION_SETTING = "VIBERATION_SETTING";
     public const string MUSIC_SETTING = "MUSIC_SETTING";
     public const string SOUND_SETTING = "SOUND_SETTING";
-    public const string Achievement_Unlocked = "ACHIEVEMENT_{0}";
+    public const string ACHIEVEMENT_UNLOCKED = "ACHIEVEMENT_{0}";
     public const string ZOMBIES_PURPLE_KILLED = "ZOMBIES_KILLED_PURPLE";
     public const string DIGGER_ZOMBIES_KILLED = "DIGGER_ZOMBIES_KILLED";
     public const string DOG_ZOMBIES_KILLED = "DOG_ZOMBIES_KILLED";
     /// <summary>
     /// BigZombie writes this same literal key directly, so the two must stay equal.
     /// </summary>
-    public const string BIG_ZOMBIES_KillED = "BIG_ZOMBIES_KILLED";
+    public const string BIG_ZOMBIES_KILLED = "BIG_ZOMBIES_KILLED";
     public const string TP_ZOMBIES_KILLED = "TP_ZOMBIES_KILLED";
     public const string GIRL_ZOMBIES_KILLED = "GIRL_ZOMBIES_KILLED";
     public const string BABY_ZOMBIES_KILLED = "BABY_ZOMBIES_KILLED";

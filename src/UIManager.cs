@@ -13,7 +13,7 @@ public class UIManager : MonoBehaviour
     {
 
         // Reads 10 saved high scores, with index 0 treated as the best.
-        bestScores = PlayerPrefz.GetIntArray("SURVIVAL_HIGHSCORES", bestScores[0], 10);
+        bestScores = PlayerPrefz.GetIntArray("SURVIVAL_HIGHSCORES", bestScores[0], bestScores.Length);
 
         //High Score UI
         if (bestScores[0] > 0)
