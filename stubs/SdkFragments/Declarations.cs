@@ -1,5 +1,5 @@
 // Stand-in declarations for the types that the vendored Google SDK fragments in src/ name and that
-// nothing else holds. No job calls them: bare declarations, just enough for the fragments to compile.
+// nothing else holds. The game never calls them: bare declarations, just enough for the fragments to compile.
 namespace GooglePlayGames.OurUtils
 {
     internal static class Declarations { }
